@@ -70,7 +70,7 @@ public class LevelManager : MonoBehaviour
 	
 	public virtual void endGame()
 	{
-		if (!levelfinished)
+		if (!levelfinished && !isLevelFailed && !isLevelFinished)
 		{
 			GameManager.NombreDePartie++;
 			isLevelFinished = true;

@@ -80,7 +80,9 @@ public class ScriptTests
 		GameManager.currentLevel = 3;
 		LevelManager manager = Level(30);
 		manager.endGame();
+		manager.endGame();
 		Time.Advance(4);
+		Assert.Equal(1, GameManager.NombreDePartie);
 		Assert.Equal(1, PlayerPrefs.GetInt("level3"));
 		Assert.Equal(4, GameManager.currentLevel);
 		Assert.Equal("level4", GameManager.levelToLoad);
@@ -89,6 +91,10 @@ public class ScriptTests
 		Level(30).endGame();
 		Time.Advance(4);
 		Assert.Equal("EndScreen", GameManager.levelToLoad);
+		manager = Level(30);
+		manager.crashed();
+		manager.endGame();
+		Assert.Equal("Crashed", manager.decompte.text);
 	}
 
 	[Fact]
