@@ -29,12 +29,12 @@ public class LevelManager : MonoBehaviour
 	public virtual void Start()
 	{
 		// Fixed physics step of 0.02 s, so 50 physics updates per second.
-		Time.fixedDeltaTime = (float)1 / (float)50;
+		Time.fixedDeltaTime = 1f / 50;
 		gameStarted = false;
 		pausePanel.gameObject.SetActive(false);
 		// First tick after 1 s; with decompteTime at 4 the text shows 3, 2, 1, then GO on the
 		// fourth tick.
-		InvokeRepeating("decomptefunc", (float)1, (float)1);
+		InvokeRepeating("decomptefunc", 1, 1);
 	}
 	
 	public virtual void Update()
@@ -50,10 +50,10 @@ public class LevelManager : MonoBehaviour
 			gameStarted = true;
 			CancelInvoke("decomptefunc");
 			// GO stays visible one second; hideDecompte cancels its own repeat, so it runs once.
-			InvokeRepeating("hideDecompte", (float)1, (float)1);
+			InvokeRepeating("hideDecompte", 1, 1);
 			Debug.Log("GO GO GO ");
 			// The race clock starts one second after GO and takes one off TimeLeft per second.
-			InvokeRepeating("Clock", (float)1, (float)1);
+			InvokeRepeating("Clock", 1, 1);
 		}
 		else
 		{
@@ -80,7 +80,7 @@ public class LevelManager : MonoBehaviour
 			Debug.Log("endGame");
 			// The win text stays 4 s before the level changes; goToNextLevel cancels its own
 			// repeat.
-			InvokeRepeating("goToNextLevel", (float)4, (float)1);
+			InvokeRepeating("goToNextLevel", 4, 1);
 		}
 	}
 	
@@ -113,11 +113,11 @@ public class LevelManager : MonoBehaviour
 		// Only these two messages schedule a restart, 5 s later; any other text is only shown.
 		if (st == "Time's Up")
 		{
-			InvokeRepeating("restartLevel", (float)5, (float)1);
+			InvokeRepeating("restartLevel", 5, 1);
 		}
 		if (st == "Crashed")
 		{
-			InvokeRepeating("restartLevel", (float)5, (float)1);
+			InvokeRepeating("restartLevel", 5, 1);
 		}
 	}
 	

@@ -15,7 +15,7 @@ public class ResizeGUI : MonoBehaviour
 	public virtual void Start()
 	{
 		// Zero scale makes the GUITexture draw at its pixelInset size in screen pixels.
-		transform.localScale = new Vector4((float)0, (float)0, (float)0, (float)0);
+		transform.localScale = new Vector3(0, 0, 0);
 		// The inspector inset is kept as the layout for a 480x320 screen before it is overwritten.
 		imageWidth = (int)guiTexture.pixelInset.width;
 		imageHeight = (int)guiTexture.pixelInset.height;
@@ -36,12 +36,12 @@ public class ResizeGUI : MonoBehaviour
 			int bgX;
 			// Half-screen negative offset, e.g. -400 on an 800-wide screen, centres the inset on
 			// the object's position.
-			bgX = -Screen.width / (int)2;
+			bgX = -Screen.width / 2;
 			Rect xInset = guiTexture.pixelInset;
 			xInset.x = bgX;
 			guiTexture.pixelInset = xInset;
 			int bgY;
-			bgY = -Screen.height / (int)2;
+			bgY = -Screen.height / 2;
 			Rect yInset = guiTexture.pixelInset;
 			yInset.y = bgY;
 			guiTexture.pixelInset = yInset;
@@ -50,7 +50,7 @@ public class ResizeGUI : MonoBehaviour
 		{
 			int newWidth;
 			// Integer scaling from 480 wide: a 100-pixel image on a 960 screen becomes 200.
-			newWidth = Screen.width * imageWidth / (int)480;
+			newWidth = Screen.width * imageWidth / 480;
 			Rect widthInset = guiTexture.pixelInset;
 			widthInset.width = newWidth;
 			guiTexture.pixelInset = widthInset;
@@ -61,14 +61,14 @@ public class ResizeGUI : MonoBehaviour
 			heightInset.height = newHeight;
 			guiTexture.pixelInset = heightInset;
 			int posX;
-			posX = Screen.width * imageX / (int)480;
+			posX = Screen.width * imageX / 480;
 			Rect xInset = guiTexture.pixelInset;
 			xInset.x = posX;
 			guiTexture.pixelInset = xInset;
 			int posY;
 			// Vertical position scales by screen height against 320, horizontal by width against
 			// 480.
-			posY = Screen.height * imageY / (int)320;
+			posY = Screen.height * imageY / 320;
 			Rect yInset = guiTexture.pixelInset;
 			yInset.y = posY;
 			guiTexture.pixelInset = yInset;

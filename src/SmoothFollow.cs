@@ -18,7 +18,7 @@ public class SmoothFollow : MonoBehaviour
 	public virtual void LateUpdate()
 	{
 		// With no target the camera keeps its last pose.
-		if (!(bool)target)
+		if (!target)
 			return;
 		float wantedRotationAngle;
 		wantedRotationAngle = target.eulerAngles.y;

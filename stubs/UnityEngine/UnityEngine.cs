@@ -131,14 +131,6 @@ namespace UnityEngine
 		}
 	}
 
-	public record struct Vector4(float x, float y, float z, float w)
-	{
-		public static implicit operator Vector3(Vector4 v)
-		{
-			return new Vector3(v.x, v.y, v.z);
-		}
-	}
-
 	public struct Quaternion
 	{
 		Vector3 euler;
