@@ -145,7 +145,7 @@ public class LevelManager : MonoBehaviour
 	{
 		TimeLeft--;
 		GUITimeLeft.text = TimeLeft.ToString();
-		if (TimeLeft <= 0 && !isLevelFinished && !isLevelFinished)
+		if (TimeLeft <= 0 && !isLevelFinished)
 		{
 			isLevelFailed = true;
 			showMessage("Time's Up");
